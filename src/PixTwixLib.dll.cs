@@ -4,6 +4,11 @@ using System.Runtime.InteropServices;
 
 namespace PixTwixLib
 {
+    [ComImport, Guid("1480FCE1-6974-4A8A-952D-C305242960F1"), CoClass(typeof(PixTwixClass))]
+    public interface PixTwix : IPixTwix, IPixTwixEvents_Event
+    {
+    }
+
     [ComImport, ClassInterface(ClassInterfaceType.None), TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FControl), Guid("582D9E2E-74A5-438B-A238-D11A76FD80AD"), ComSourceInterfaces("PixTwixLib.IPixTwixEvents\0\0")]
     public class PixTwixClass : IPixTwix, PixTwix, IPixTwixEvents_Event
     {
@@ -309,5 +314,15 @@ namespace PixTwixLib
 
         [MethodImpl(MethodImplOptions.InternalCall), DispId(100)]
         public extern virtual bool SetSecondaryPictureHandle([In] int handle);
+
+        public extern virtual event IPixTwixEvents_OnCanResizeEventHandler OnCanResize;
+
+        public extern virtual event IPixTwixEvents_OnClickEventHandler OnClick;
+
+        public extern virtual event IPixTwixEvents_OnConstrainedResizeEventHandler OnConstrainedResize;
+
+        public extern virtual event IPixTwixEvents_OnDblClickEventHandler OnDblClick;
+
+        public extern virtual event IPixTwixEvents_OnResizeEventHandler OnResize;
     }
 }

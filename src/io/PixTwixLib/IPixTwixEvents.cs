@@ -34,6 +34,22 @@ namespace PixTwixLib {
         void OnResize();
     }
     
+    [ComEventInterface(typeof(IPixTwixEvents), typeof(IPixTwixEvents_EventProvider))]
+    [TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ComVisible(false)]
+    public interface IPixTwixEvents_Event {
+        
+        event IPixTwixEvents_OnCanResizeEventHandler OnCanResize;
+        
+        event IPixTwixEvents_OnClickEventHandler OnClick;
+        
+        event IPixTwixEvents_OnConstrainedResizeEventHandler OnConstrainedResize;
+        
+        event IPixTwixEvents_OnDblClickEventHandler OnDblClick;
+        
+        event IPixTwixEvents_OnResizeEventHandler OnResize;
+    }
+    
     [ComVisible(false)]
     public delegate void IPixTwixEvents_OnCanResizeEventHandler(
         [In] [Out] ref int newWidth,

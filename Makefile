@@ -1,0 +1,16 @@
+# Builds the stand-in control (stubs/libole32.so), then the library with its tests or its example,
+# which run under Mono with the stand-in on LD_LIBRARY_PATH.
+STUBS = $(CURDIR)/stubs
+ARGS = 64 48 ABCD-1234
+
+test: stubs/libole32.so
+	LD_LIBRARY_PATH=$(STUBS) dotnet test tests
+
+example: stubs/libole32.so
+	dotnet build example -o example/bin/out
+	LD_LIBRARY_PATH=$(STUBS) mono example/bin/out/Example.exe $(ARGS)
+
+stubs/libole32.so: stubs/ole32.c
+	cc -shared -fPIC -O2 -Wall -o $@ $<
+
+.PHONY: test example
