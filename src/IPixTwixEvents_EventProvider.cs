@@ -40,7 +40,7 @@ namespace PixTwixLib
 
         /// <summary>
         /// Unhooks every helper still hooked and lets go of the connection point.
-        /// A method, not a destructor: Dispose calls it, and C# calls no destructor.
+        /// A method, not a destructor: Dispose calls it by name, which C# won't compile against a destructor.
         /// </summary>
         private void Finalize()
         {
