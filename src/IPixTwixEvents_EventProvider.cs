@@ -39,10 +39,11 @@ namespace PixTwixLib
         }
 
         /// <summary>
-        /// Unhooks every helper still hooked and lets go of the connection point.
-        /// A method, not a destructor: Dispose calls it by name, which C# won't compile against a destructor.
+        /// Unhooks every helper still hooked and lets go of the connection point; Dispose calls it.
+        /// No destructor calls it: under Mono the connection point's wrapper may be finalized first,
+        /// and a call through it then aborts the process.
         /// </summary>
-        private void Finalize()
+        private void Cleanup()
         {
             lock (this)
             {

@@ -106,6 +106,7 @@ namespace PixTwixLib
         {
             lock (this)
             {
+                if (m_aEventSinkHelpers == null) return;
                 Int32 count = m_aEventSinkHelpers.Count;
  
                 // find the helper that corresponds to the delegate and unhook everything.
@@ -148,6 +149,7 @@ namespace PixTwixLib
         {
             lock (this)
             {
+                if (m_aEventSinkHelpers == null) return;
                 Int32 count = m_aEventSinkHelpers.Count;
  
                 // find the helper that corresponds to the delegate and unhook everything.
@@ -190,6 +192,7 @@ namespace PixTwixLib
         {
             lock (this)
             {
+                if (m_aEventSinkHelpers == null) return;
                 Int32 count = m_aEventSinkHelpers.Count;
  
                 // find the helper that corresponds to the delegate and unhook everything.
@@ -232,6 +235,7 @@ namespace PixTwixLib
         {
             lock (this)
             {
+                if (m_aEventSinkHelpers == null) return;
                 Int32 count = m_aEventSinkHelpers.Count;
  
                 // find the helper that corresponds to the delegate and unhook everything.
@@ -274,6 +278,7 @@ namespace PixTwixLib
         {
             lock (this)
             {
+                if (m_aEventSinkHelpers == null) return;
                 Int32 count = m_aEventSinkHelpers.Count;
  
                 // find the helper that corresponds to the delegate and unhook everything.
@@ -308,7 +313,7 @@ namespace PixTwixLib
         // IDisposable method
         public void Dispose()
         {
-            this.Finalize(); 
+            this.Cleanup(); 
             System.GC.SuppressFinalize(this);
         }
     }

@@ -81,6 +81,7 @@ public class PixTwixTests
         IPixTwixEvents_OnClickEventHandler first = () => raised.Add("first");
         IPixTwixEvents_OnClickEventHandler second = () => raised.Add("second");
         IPixTwixEvents_OnDblClickEventHandler neverAdded = () => raised.Add("never added");
+        events.OnClick -= first;
         events.OnClick += first;
         events.OnClick += second;
 
