@@ -27,9 +27,9 @@ namespace PixTwixLib
             if (m_OnDblClickDelegate != null) m_OnDblClickDelegate();
         }
 
-        public void OnConstrainedResize(ref int a, ref int b, ref int c, ref int d)
+        public void OnConstrainedResize(ref int MinWidth, ref int MinHeight, ref int MaxWidth, ref int MaxHeight)
         {
-            if (m_OnConstrainedResizeDelegate != null) m_OnConstrainedResizeDelegate(ref a, ref b, ref c, ref d);
+            if (m_OnConstrainedResizeDelegate != null) m_OnConstrainedResizeDelegate(ref MinWidth, ref MinHeight, ref MaxWidth, ref MaxHeight);
         }
 
         public void OnClick()
@@ -37,9 +37,9 @@ namespace PixTwixLib
             if (m_OnClickDelegate != null) m_OnClickDelegate();
         }
 
-        public void OnCanResize(ref int a, ref int b, ref bool c)
+        public void OnCanResize(ref int newWidth, ref int newHeight, ref bool Resize)
         {
-            if (m_OnCanResizeDelegate != null) m_OnCanResizeDelegate(ref a, ref b, ref c);
+            if (m_OnCanResizeDelegate != null) m_OnCanResizeDelegate(ref newWidth, ref newHeight, ref Resize);
         }
 
         internal IPixTwixEvents_SinkHelper()
