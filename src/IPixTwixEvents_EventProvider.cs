@@ -79,10 +79,8 @@ namespace PixTwixLib
         /// </summary>
         private void Init() 
         {
-            UCOMIConnectionPoint pCP = null;
-            Guid tmp = new Guid(0x48a0a394, 0x2f67, 0x403a, 0xa5, 0x2f, 0x83, 0x13, 0x4c, 0x65, 0x83, 0xe1);
-            m_ConnectionPointContainer.FindConnectionPoint(ref tmp, out pCP);
-            m_ConnectionPoint = (UCOMIConnectionPoint)pCP;
+            Guid iid = typeof(IPixTwixEvents).GUID;
+            m_ConnectionPointContainer.FindConnectionPoint(ref iid, out m_ConnectionPoint);
             m_aEventSinkHelpers = new ArrayList();
         }
 
